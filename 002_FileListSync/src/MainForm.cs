@@ -114,6 +114,7 @@ namespace FileListSync
             _fileName = Path.GetFileNameWithoutExtension(_fileFullName);
 
             SetReadOnly(_fileFullName);
+            SetTitle();
         }
 
         private void SetReadOnly(string path)
