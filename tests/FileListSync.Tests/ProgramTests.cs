@@ -9,17 +9,14 @@ namespace FileListSync.Tests
     /// <summary>The unattended update, run as users run it: FileListSync.exe under mono with a job file.</summary>
     public class ProgramTests
     {
-        private static readonly DateTime Old = new DateTime(2020, 1, 1, 12, 0, 0);
-        private static readonly DateTime New = new DateTime(2021, 1, 1, 12, 0, 0);
-
         [Fact]
         public void UnattendedUpdateWritesTheReports()
         {
             using (var folder = new TestFolder())
             {
-                folder.Write(@"src/a.txt", "new", New);
-                folder.Write(@"dst/a.txt", "old", Old);
-                folder.Write("list.txt", "a\r\nmissing\r\n", New);
+                folder.Write(@"src/a.txt", "new", TestFolder.New);
+                folder.Write(@"dst/a.txt", "old", TestFolder.Old);
+                folder.Write("list.txt", "a\r\nmissing\r\n", TestFolder.New);
                 UpdateFile job = folder.Job(new List<string>(), "src", "dst");
                 job.UpdateFileListFilePath = folder["list.txt"];
                 job.LimitUpdate = true;
@@ -44,9 +41,9 @@ namespace FileListSync.Tests
         {
             using (var folder = new TestFolder())
             {
-                folder.Write(@"src/a.txt", "a", New);
-                folder.Write(@"src/b.txt", "b", New);
-                folder.Write(@"src/sub/c.txt", "c", New);
+                folder.Write(@"src/a.txt", "a", TestFolder.New);
+                folder.Write(@"src/b.txt", "b", TestFolder.New);
+                folder.Write(@"src/sub/c.txt", "c", TestFolder.New);
                 // Records: folder, file count, file names, subfolder count, subfolder names.
                 string index = string.Join("\r\n", folder["src"], "1", "a.txt", "1", "sub", folder["src/sub"], "1", "c.txt", "0", "");
                 using (ZipArchive zip = ZipFile.Open(folder["files.searchic"], ZipArchiveMode.Create))

@@ -15,6 +15,8 @@ namespace FileListSync.Tests
     /// <summary>A folder under the temp path that the test fills and that is removed afterwards.</summary>
     internal sealed class TestFolder : IDisposable
     {
+        public static readonly DateTime Old = new DateTime(2020, 1, 1, 12, 0, 0);
+        public static readonly DateTime New = new DateTime(2021, 1, 1, 12, 0, 0);
         public static readonly Encoding ShiftJis = Encoding.GetEncoding("Shift_JIS");
 
         public readonly string Root = Path.Combine(Path.GetTempPath(), "FileListSyncTest_" + Guid.NewGuid().ToString("N"));

@@ -9,9 +9,6 @@ namespace FileListSync.Tests
 {
     public class UpdateFileTests
     {
-        private static readonly DateTime Old = new DateTime(2020, 1, 1, 12, 0, 0);
-        private static readonly DateTime New = new DateTime(2021, 1, 1, 12, 0, 0);
-
         private static void Run(UpdateFile updateFile)
         {
             updateFile.Update(default(CancellationToken), null);
@@ -22,8 +19,8 @@ namespace FileListSync.Tests
         {
             using (var folder = new TestFolder())
             {
-                folder.Write(@"src/a.txt", "a", New);
-                folder.Write(@"src/report_2024.txt", "report", New);
+                folder.Write(@"src/a.txt", "a", TestFolder.New);
+                folder.Write(@"src/report_2024.txt", "report", TestFolder.New);
 
                 UpdateFile exact = folder.Job(new List<string> { "a", "report" }, "src", "exact");
                 Run(exact);
@@ -44,8 +41,8 @@ namespace FileListSync.Tests
         {
             using (var folder = new TestFolder())
             {
-                folder.Write(@"src/a.txt", "new", New);
-                folder.Write(@"dst/sub/a.txt", "old", Old);
+                folder.Write(@"src/a.txt", "new", TestFolder.New);
+                folder.Write(@"dst/sub/a.txt", "old", TestFolder.Old);
 
                 UpdateFile updateFile = folder.Job(new List<string> { "a" }, "src", "dst");
                 updateFile.UpdateSubFolder = true;
@@ -61,8 +58,8 @@ namespace FileListSync.Tests
         {
             using (var folder = new TestFolder())
             {
-                folder.Write(@"src1/a.txt", "one", Old);
-                folder.Write(@"src2/a.txt", "two", New);
+                folder.Write(@"src1/a.txt", "one", TestFolder.Old);
+                folder.Write(@"src2/a.txt", "two", TestFolder.New);
                 UpdateFile updateFile = folder.Job(new List<string> { "a" }, "src1", "dst", "src2", "dst");
 
                 Run(updateFile);
@@ -80,8 +77,8 @@ namespace FileListSync.Tests
         {
             using (var folder = new TestFolder())
             {
-                folder.Write(@"src/a.txt", "a", Old);
-                folder.Write(@"src/b.txt", "b", New);
+                folder.Write(@"src/a.txt", "a", TestFolder.Old);
+                folder.Write(@"src/b.txt", "b", TestFolder.New);
                 UpdateFile updateFile = folder.Job(new List<string> { "a", "b" }, "src", "dst");
                 updateFile.LimitUpdate = true;
                 updateFile.UpdateLimitDateTime = new DateTime(2020, 6, 1);
@@ -100,9 +97,9 @@ namespace FileListSync.Tests
             using (var folder = new TestFolder())
             {
                 Directory.CreateDirectory(folder["src"]);
-                folder.Write(@"dst/a.txt", "a", Old);
-                folder.Write(@"dst/unlisted.txt", "x", Old);
-                File.SetLastAccessTime(folder.Write(@"dst/old.txt", "x", Old), DateTime.Now.AddDays(-60));
+                folder.Write(@"dst/a.txt", "a", TestFolder.Old);
+                folder.Write(@"dst/unlisted.txt", "x", TestFolder.Old);
+                File.SetLastAccessTime(folder.Write(@"dst/old.txt", "x", TestFolder.Old), DateTime.Now.AddDays(-60));
                 UpdateFile updateFile = folder.Job(new List<string> { "a" }, "src", "dst");
                 updateFile.DeleteOldFile = true;
                 updateFile.StorageDate = 30;
@@ -123,9 +120,9 @@ namespace FileListSync.Tests
         {
             using (var folder = new TestFolder())
             {
-                folder.Write(@"src/a.txt", "a", New);
-                folder.Write(@"src/b.txt", "b", New);
-                folder.Write(@"exclusion/a.txt", "", Old);
+                folder.Write(@"src/a.txt", "a", TestFolder.New);
+                folder.Write(@"src/b.txt", "b", TestFolder.New);
+                folder.Write(@"exclusion/a.txt", "", TestFolder.Old);
                 UpdateFile updateFile = folder.Job(new List<string> { "a", "b" }, "src", "dst");
                 updateFile.ExclusionFileFolder = folder["exclusion"];
 
@@ -141,7 +138,7 @@ namespace FileListSync.Tests
         {
             using (var folder = new TestFolder())
             {
-                folder.Write(@"src/a.txt", "a", New);
+                folder.Write(@"src/a.txt", "a", TestFolder.New);
                 UpdateFile updateFile = folder.Job(new List<string> { "a" }, "src", "dst");
 
                 Assert.ThrowsAny<OperationCanceledException>(() => updateFile.Update(new CancellationToken(true), null));
@@ -182,7 +179,7 @@ namespace FileListSync.Tests
                 updateFile.ExactMatch = false;
                 updateFile.StorageDate = 7;
                 updateFile.LimitUpdate = true;
-                updateFile.UpdateLimitDateTime = New;
+                updateFile.UpdateLimitDateTime = TestFolder.New;
                 updateFile.ExtendedIndexFilePath = folder["index.searchix"];
 
                 updateFile.Save(folder["job.udset"]);
@@ -193,7 +190,7 @@ namespace FileListSync.Tests
                 Assert.False(loaded.ExactMatch);
                 Assert.Equal(7, loaded.StorageDate);
                 Assert.True(loaded.LimitUpdate);
-                Assert.Equal(New, loaded.UpdateLimitDateTime);
+                Assert.Equal(TestFolder.New, loaded.UpdateLimitDateTime);
                 Assert.Equal(updateFile.ExtendedIndexFilePath, loaded.ExtendedIndexFilePath);
                 Assert.Equal(30, UpdateFile.Load(folder["missing.udset"]).StorageDate);
             }
@@ -204,9 +201,9 @@ namespace FileListSync.Tests
         {
             using (var folder = new TestFolder())
             {
-                folder.Write(@"src/deep/a.txt", "a", New);
-                folder.Write(@"src/b.txt", "new b", New);
-                folder.Write(@"dst/b.txt", "old b", New.AddMilliseconds(-500));
+                folder.Write(@"src/deep/a.txt", "a", TestFolder.New);
+                folder.Write(@"src/b.txt", "new b", TestFolder.New);
+                folder.Write(@"dst/b.txt", "old b", TestFolder.New.AddMilliseconds(-500));
                 var index = new ExtendedIndexLibrary();
                 index.AddFolder(folder["src"]);
                 index.Save(folder["index.searchix"]);
