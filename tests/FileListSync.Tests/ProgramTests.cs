@@ -23,10 +23,9 @@ namespace FileListSync.Tests
                 job.UpdateLimitDateTime = new DateTime(2000, 1, 1);
                 job.Save(folder["job.udset"]);
 
-                int exitCode = TestFolder.RunProgram(folder["job.udset"], folder["notExist.txt"], folder["failure.txt"],
+                TestFolder.RunProgram("FileListSync.exe", folder["job.udset"], folder["notExist.txt"], folder["failure.txt"],
                     folder["listNotExist.txt"], folder["listFailure.txt"], "2099/01/01", folder["updated.txt"]);
 
-                Assert.Equal(0, exitCode);
                 Assert.Equal("new", folder.Read("dst/a.txt"));
                 Assert.Equal("missing" + Environment.NewLine, folder.Read("listNotExist.txt"));
                 Assert.Equal("", folder.Read("listFailure.txt"));
@@ -56,7 +55,7 @@ namespace FileListSync.Tests
                 job.UpdateSourceFolderIsOnlyIndexFile = true;
                 job.Save(folder["job.udset"]);
 
-                Assert.Equal(0, TestFolder.RunProgram(folder["job.udset"], "", "", folder["listNotExist.txt"]));
+                TestFolder.RunProgram("FileListSync.exe", folder["job.udset"], "", "", folder["listNotExist.txt"]);
 
                 Assert.True(File.Exists(folder["dst/a.txt"]));
                 Assert.True(File.Exists(folder["dst/c.txt"]));
@@ -79,7 +78,7 @@ namespace FileListSync.Tests
                     Directory.CreateDirectory(folder["src"]);
                     folder.Job(new List<string> { "a" }, "src", "dst").Save(folder["job.udset"]);
 
-                    Assert.Equal(0, TestFolder.RunProgram(folder["job.udset"], folder["notExist.txt"]));
+                    TestFolder.RunProgram("FileListSync.exe", folder["job.udset"], folder["notExist.txt"]);
 
                     string log = File.ReadAllText(logFile, TestFolder.ShiftJis);
                     Assert.Contains("\t更新開始", log);

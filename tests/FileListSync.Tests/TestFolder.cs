@@ -64,18 +64,21 @@ namespace FileListSync.Tests
             Directory.Delete(Root, true);
         }
 
-        /// <summary>Starts the built FileListSync.exe under mono, as a user does, and waits for it.</summary>
-        public static int RunProgram(params string[] args)
+        /// <summary>Starts a built program (FileListSync.exe, IndexFolder.exe) under mono, as a user does, and returns what it printed.</summary>
+        public static string RunProgram(string exeName, params string[] args)
         {
-            var arguments = new StringBuilder('"' + ProgramPath("FileListSync.exe") + '"');
+            var arguments = new StringBuilder('"' + ProgramPath(exeName) + '"');
             foreach (string arg in args)
             {
                 arguments.Append(" \"" + arg + '"');
             }
-            using (Process process = Process.Start(new ProcessStartInfo("mono", arguments.ToString()) { UseShellExecute = false }))
+            var startInfo = new ProcessStartInfo("mono", arguments.ToString()) { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8 };
+            using (Process process = Process.Start(startInfo))
             {
-                Assert.True(process.WaitForExit(120000), "FileListSync.exe did not end");
-                return process.ExitCode;
+                string output = process.StandardOutput.ReadToEnd();
+                Assert.True(process.WaitForExit(120000), exeName + " did not end");
+                Assert.Equal(0, process.ExitCode);
+                return output;
             }
         }
 

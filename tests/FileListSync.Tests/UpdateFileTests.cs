@@ -1,4 +1,3 @@
-using SearchFExtendedIndexLibrary;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -201,12 +200,14 @@ namespace FileListSync.Tests
         {
             using (var folder = new TestFolder())
             {
-                folder.Write(@"src/deep/a.txt", "a", TestFolder.New);
+                string file = folder.Write(@"src/deep/a.txt", "a", TestFolder.New);
                 folder.Write(@"src/b.txt", "new b", TestFolder.New);
                 folder.Write(@"dst/b.txt", "old b", TestFolder.New.AddMilliseconds(-500));
-                var index = new ExtendedIndexLibrary();
-                index.AddFolder(folder["src"]);
-                index.Save(folder["index.searchix"]);
+
+                // The library's example program makes the index, as a user does.
+                string output = TestFolder.RunProgram("IndexFolder.exe", folder["src"], folder["index.searchix"]);
+                Assert.Contains("件数: 4", output);
+                Assert.Contains(file + "\t" + TestFolder.New.ToString("yyyy/MM/dd HH:mm:ss"), output);
 
                 UpdateFile updateFile = folder.Job(new List<string> { "a", "b", "missing" }, "src", "dst");
                 updateFile.ExtendedIndexFilePath = folder["index.searchix"];
