@@ -22,12 +22,12 @@ namespace FileListSync.Tests
             return (ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items["fileToolStripMenuItem"]).DropDownItems[name];
         }
 
-        /// <summary>A job with one folder pair and the list file a.txt / missing.</summary>
+        /// <summary>A job with one folder pair and a Shift_JIS list file: a (newer in the source) and 見つからない (in no folder).</summary>
         private static string WriteJob(TestFolder folder, string name)
         {
             folder.Write(@"src/a.txt", "new", TestFolder.New);
             folder.Write(@"dst/a.txt", "old", TestFolder.Old);
-            folder.Write("list.txt", "a\r\nmissing\r\n", TestFolder.New);
+            folder.Write("list.txt", "a\r\n見つからない\r\n", TestFolder.New);
             UpdateFile job = folder.Job(new List<string>(), "src", "dst");
             job.UpdateFileListFilePath = folder["list.txt"];
             job.Save(folder[name]);
@@ -47,7 +47,8 @@ namespace FileListSync.Tests
                         form.Show();
                         Assert.Equal("job - FileListSync", form.Text);
                         Assert.Equal(".txt", Find<TextBox>(form, "textBoxExtension").Text);
-                        Assert.Equal(new[] { "a", "missing", "" }, Find<TextBox>(form, "textBoxUpdateFileList").Lines);
+                        Assert.Equal(new[] { "a", "見つからない", "" }, Find<TextBox>(form, "textBoxUpdateFileList").Lines);
+                        Assert.Equal("ファイル数: 2", Find<Label>(form, "labelUpdateFileListInfo").Text);
                         Assert.Equal(folder["dst"], Find<DataGridView>(form, "dataGridViewUpdateFolderList")[1, 0].Value);
                     }
                 });
@@ -80,6 +81,42 @@ namespace FileListSync.Tests
                         Assert.Equal("&2 " + first, recent.DropDownItems[1].Text);
                     }
                 });
+            }
+        }
+
+        [Fact]
+        public void NewJobAsksToSaveTheChangesFirst()
+        {
+            using (var folder = new TestFolder())
+            {
+                string job = WriteJob(folder, "job.udset");
+                TestFolder.RunOnUiThread(() =>
+                {
+                    using (var form = new MainForm(job))
+                    using (var answer = new Timer { Interval = 100 })
+                    {
+                        form.Show();
+                        Find<TextBox>(form, "textBoxExtension").Text = ".log";
+                        Form question = null;
+                        answer.Tick += (sender, e) =>
+                        {
+                            question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                            if (question != null)
+                            {
+                                answer.Stop();
+                                question.DialogResult = DialogResult.No;
+                            }
+                        };
+                        answer.Start();
+
+                        FileMenu(form, "newToolStripMenuItem").PerformClick();
+
+                        Assert.NotNull(question);
+                        Assert.Equal("無題 - FileListSync", form.Text);
+                        Assert.Equal("", Find<TextBox>(form, "textBoxExtension").Text);
+                    }
+                });
+                Assert.Equal(".txt", UpdateFile.Load(job).Extension);
             }
         }
 
@@ -126,7 +163,7 @@ namespace FileListSync.Tests
                         Assert.True(TestFolder.PumpUntil(() => Application.OpenForms.OfType<UpdateStatusForm>().Any()), "no status window");
                         using (UpdateStatusForm status = Application.OpenForms.OfType<UpdateStatusForm>().Single())
                         {
-                            Assert.Equal("missing" + Environment.NewLine, Find<TextBox>(status, "textBoxFileListNot").Text);
+                            Assert.Equal("見つからない" + Environment.NewLine, Find<TextBox>(status, "textBoxFileListNot").Text);
                         }
                         Assert.True(Find<Button>(form, "buttonUpdate").Enabled);
                     }
