@@ -108,6 +108,9 @@ namespace SearchFExtendedIndexLibrary
             // its size or time has changed.
             string indexFile = IndexCache.GetLocalCache(networkFile);
 
+            // The cache file is read under the same lock as its update, so another thread cannot
+            // replace it while it is open.
+            lock (IndexCache.SyncObject)
             {
                 using (var fileStream = new FileStream(indexFile, FileMode.Open, FileAccess.Read, FileShare.Read))
                 using (var gzip = new GZipStream(fileStream, CompressionMode.Decompress))
@@ -161,6 +164,9 @@ namespace SearchFExtendedIndexLibrary
 
             string indexFile = IndexCache.GetLocalCache(networkFile);
 
+            // The cache file is read under the same lock as its update, so another thread cannot
+            // replace it while it is open.
+            lock (IndexCache.SyncObject)
             {
                 using (var fileStream = new FileStream(indexFile, FileMode.Open, FileAccess.Read, FileShare.Read))
                 using (var gzip = new GZipStream(fileStream, CompressionMode.Decompress))
@@ -465,7 +471,7 @@ namespace SearchFExtendedIndexLibrary
     /// </summary>
     internal static class IndexCache
     {
-        private static readonly object SyncObject = new object();
+        internal static readonly object SyncObject = new object();
 
         /// <summary>
         /// [static]

@@ -104,6 +104,8 @@ namespace FileListSync
                 var commandKey = shellKey.CreateSubKey("command");
                 commandKey.SetValue("", commandline);
                 commandKey.Close();
+                shellKey.Close();
+                fileTypeKey.Close();
 
                 //ICONファインル
                 var iconKey = Registry.ClassesRoot.CreateSubKey(fileType + "\\DefaultIcon");

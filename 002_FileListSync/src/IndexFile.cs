@@ -78,9 +78,13 @@ namespace FileListSync
             {
                 File.Copy(path, tempFile, true);
                 bool success;
-                // The success flag is discarded, so a failed extraction is not reported to the
-                // caller.
+                // A failed extraction drops the local copy, so the next call copies and extracts
+                // again instead of keeping the stale index.
                 ExtractFile(tempFile, tempIndexFile, out success);
+                if (!success)
+                {
+                    File.Delete(tempFile);
+                }
             }
         }
 
@@ -88,10 +92,11 @@ namespace FileListSync
         public static void ExtractFile(string sourceFile, string destFile, out bool success)
         {
             string tempFolder = GetTempDirectory();
-            // Extraction fails if an entry already exists, which the fresh random folder avoids.
-            ZipFile.ExtractToDirectory(sourceFile, tempFolder);
             try
             {
+                // Extraction fails if an entry already exists, which the fresh random folder
+                // avoids.
+                ZipFile.ExtractToDirectory(sourceFile, tempFolder);
                 // Only the first file in the archive's top level is used; an archive with no
                 // top-level file throws IndexOutOfRangeException, which is not caught here.
                 File.Copy(Directory.GetFiles(tempFolder)[0], destFile, true);
@@ -103,7 +108,7 @@ namespace FileListSync
             }
             finally
             {
-                // The extraction folder is always removed, even when the copy fails.
+                // The extraction folder is always removed, even when extraction or the copy fails.
                 Directory.Delete(tempFolder, true);
             }
         }

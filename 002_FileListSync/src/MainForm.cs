@@ -119,7 +119,9 @@ namespace FileListSync
 
         private void SetReadOnly(string path)
         {
-            // An empty path means an untitled job, which has no file attributes to read.
+            // An empty path means an untitled job, which has no file attributes to read and is
+            // never read-only.
+            _readOnly = false;
             if (path != "")
             {
                 _readOnly = ((File.GetAttributes(path) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly);
@@ -177,12 +179,24 @@ namespace FileListSync
 
         private delegate void InsertFinishDelegate();
 
-        private delegate void UpdateFinishDelegate();
+        private delegate void UpdateFinishDelegate(Exception exception);
 
-        private void UpdateFinish()
+        private void UpdateFinish(Exception exception)
         {
+            // The source is released here on the UI thread, so a Stop click never meets it
+            // disposed or half-cleared.
+            _tokenSource.Dispose();
+            _tokenSource = null;
+
             buttonUpdate.Enabled = true;
             buttonStop.Enabled = false;
+
+            // A run that threw is reported as failed, not as completed.
+            if (exception != null)
+            {
+                MessageBox.Show("更新に失敗しました。\n" + exception.Message, Application.ProductName);
+                return;
+            }
 
             string str1 = _updateFile.GetUnifiedFileListFromUpdateDestFolderNot();
             string str2 = _updateFile.GetUnifiedFileListFromUpdateDestFolderFailure();
@@ -290,8 +304,8 @@ namespace FileListSync
 
             UpdateBegin();
 
-            // The source is created per run and disposed in the continuation, so a leftover one is
-            // reused only if a continuation has not yet run.
+            // The source is created per run and disposed in UpdateFinish, so a leftover one is
+            // reused only if UpdateFinish has not yet run.
             if (_tokenSource == null)
             {
                 _tokenSource = new CancellationTokenSource();
@@ -308,9 +322,7 @@ namespace FileListSync
             {                
                 // The continuation runs on a pool thread, so UI work is marshalled with Invoke.
                 this.Invoke(new SetMessageDelegate(SetMessage), "");
-                _tokenSource.Dispose();
-                _tokenSource = null;
-                this.Invoke(new UpdateFinishDelegate(UpdateFinish));
+                this.Invoke(new UpdateFinishDelegate(UpdateFinish), t.IsFaulted ? t.Exception.InnerException : null);
             });            
         }
 
@@ -321,8 +333,8 @@ namespace FileListSync
 
         private void buttonStop_Click(object sender, EventArgs e)
         {
-            // Stop is only enabled during a run; the null check covers a click after the
-            // continuation has cleared the source.
+            // Stop is only enabled during a run; the null check covers a click after UpdateFinish
+            // has cleared the source.
             if (_tokenSource != null)
             {
                 _tokenSource.Cancel();

@@ -1051,10 +1051,10 @@ namespace FileListSync
                     // the count line does not parse, no file lines are skipped for that record.
                     if (int.TryParse(sr.ReadLine(), out fileCount))
                     {
-                        // This is a prefix test, so records for folders below the source folder
-                        // also pass and their files are matched as well. Everything found is
-                        // copied flat into updateDestFolderName.
-                        if (!folderName.StartsWith(updateSourceFolderName, StringComparison.Ordinal))
+                        // This is a case-insensitive prefix test, so records for folders below the
+                        // source folder also pass and their files are matched as well. Everything
+                        // found is copied flat into updateDestFolderName.
+                        if (!folderName.StartsWith(updateSourceFolderName, StringComparison.OrdinalIgnoreCase))
                         {
                             //　フォルダ名が更新元フォルダ名と一致しない場合
                             for (int i = 0; i < fileCount; i++)
@@ -1343,9 +1343,13 @@ namespace FileListSync
                 foreach (List<string> fileList in UpdateFolderList)
                 {
                     // Only index 1, the destination, is used here. Each entry of UpdateFolderList
-                    // must hold at least two strings.
+                    // must hold at least two strings. As in UpdateNormal, a blank or missing
+                    // destination is skipped.
                     string updateDestFolderName = Environment.ExpandEnvironmentVariables(fileList[1]);
-                    DeleteOldFileFromFolder(updateDestFolderName);
+                    if (updateDestFolderName != "" && Directory.Exists(updateDestFolderName))
+                    {
+                        DeleteOldFileFromFolder(updateDestFolderName);
+                    }
                 }
             }
 
@@ -1511,9 +1515,11 @@ namespace FileListSync
 
             InitializeList();
             // 環境変数を展開した更新元フォルダと更新先フォルダのリストを先に作る
+            // As in UpdateNormal, pairs with a blank or missing destination are left out.
             List<List<string>> updateDestFolders =
                 UpdateFolderList.Select(
-                    list => list.Select(Environment.ExpandEnvironmentVariables).ToList()).ToList();
+                    list => list.Select(Environment.ExpandEnvironmentVariables).ToList())
+                .Where(list => list[1] != "" && Directory.Exists(list[1])).ToList();
 
             // Old-file deletion here covers only the top level of each destination folder. It runs
             // before any copy, so files copied in this run are never removed by their age.
@@ -1650,9 +1656,12 @@ namespace FileListSync
                                 {
                                     // Jumping to the next pair here leaves the status as it was.
                                     // When the index lists a path that no longer exists, no file
-                                    // is copied and the status is not marked Success.
+                                    // is copied and the status is not marked Success. The timers
+                                    // are switched back as at the end of the pair.
                                     if (!File.Exists(extendedIndex.Path))
                                     {
+                                        stopwatch.Stop();
+                                        stopwatchForSearchFile.Start();
                                         continue;
                                     }
                                     FileInfo fi = new FileInfo(destFilePath);
@@ -1706,6 +1715,8 @@ namespace FileListSync
                                     // ファイルがない場合は、処理しない。
                                     if (!File.Exists(extendedIndex.Path))
                                     {
+                                        stopwatch.Stop();
+                                        stopwatchForSearchFile.Start();
                                         continue;
                                     }
                                     File.Copy(extendedIndex.Path, destFilePath, true);

@@ -173,6 +173,45 @@ namespace FileListSync.Tests
         }
 
         [Fact]
+        public void UpdateThatThrowsIsReportedAsFailed()
+        {
+            using (var folder = new TestFolder())
+            {
+                string job = WriteJob(folder, "job.udset");
+                UpdateFile updateFile = UpdateFile.Load(job);
+                updateFile.IndexFilePath = folder["moved.searchic"];
+                updateFile.Save(job);
+                TestFolder.RunOnUiThread(() =>
+                {
+                    using (var form = new MainForm(job))
+                    using (var answer = new Timer { Interval = 100 })
+                    {
+                        form.Show();
+                        string text = null;
+                        answer.Tick += (sender, e) =>
+                        {
+                            Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                            if (message != null)
+                            {
+                                answer.Stop();
+                                // Mono's message box keeps its text in this field.
+                                text = (string)message.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(message);
+                                message.DialogResult = DialogResult.OK;
+                            }
+                        };
+                        answer.Start();
+
+                        Find<Button>(form, "buttonUpdate").PerformClick();
+
+                        Assert.True(TestFolder.PumpUntil(() => Find<Button>(form, "buttonUpdate").Enabled), "update stays disabled");
+                        Assert.StartsWith("更新に失敗しました。", text);
+                    }
+                });
+                Assert.Equal("old", folder.Read("dst/a.txt"));
+            }
+        }
+
+        [Fact]
         public void AboutAttributesAndHelpFileShipWithTheExe()
         {
             Assembly exe = typeof(MainForm).Assembly;

@@ -53,6 +53,9 @@ namespace FileListSync.Tests
                 UpdateFile job = folder.Job(new List<string> { "a", "b", "c" }, "src", "dst");
                 job.IndexFilePath = folder["files.searchic"];
                 job.UpdateSourceFolderIsOnlyIndexFile = true;
+                // Old-file deletion passes over a pair whose destination is blank.
+                job.DeleteOldFile = true;
+                job.UpdateFolderList.Add(new List<string> { folder["src"], "" });
                 job.Save(folder["job.udset"]);
 
                 TestFolder.RunProgram("FileListSync.exe", folder["job.udset"], "", "", folder["listNotExist.txt"]);

@@ -211,6 +211,9 @@ namespace FileListSync.Tests
 
                 UpdateFile updateFile = folder.Job(new List<string> { "a", "b", "missing" }, "src", "dst");
                 updateFile.ExtendedIndexFilePath = folder["index.searchix"];
+                // Old-file deletion and the copy pass over a pair whose destination is blank.
+                updateFile.DeleteOldFile = true;
+                updateFile.UpdateFolderList.Add(new List<string> { folder["src"], "" });
                 Run(updateFile);
 
                 Assert.Equal("a", folder.Read("dst/a.txt"));
