@@ -198,16 +198,16 @@ namespace FileListSync
                 return;
             }
 
-            string str1 = _updateFile.GetUnifiedFileListFromUpdateDestFolderNot();
-            string str2 = _updateFile.GetUnifiedFileListFromUpdateDestFolderFailure();
-            string str3 = _updateFile.GetUnifiedFileListFromUpdateFileListNot();
-            string str4 = _updateFile.GetUnifiedFileListFromUpdateFileListFailure();
+            string destFolderNot = _updateFile.GetUnifiedFileListFromUpdateDestFolderNot();
+            string destFolderFailure = _updateFile.GetUnifiedFileListFromUpdateDestFolderFailure();
+            string fileListNot = _updateFile.GetUnifiedFileListFromUpdateFileListNot();
+            string fileListFailure = _updateFile.GetUnifiedFileListFromUpdateFileListFailure();
 
             // A status window lists any destination folders or files that were not updated or that
             // failed; plain completion shows a message box.
-            if ((str1 != "") || (str2 != "") || (str3 != "") || (str4 != ""))
+            if ((destFolderNot != "") || (destFolderFailure != "") || (fileListNot != "") || (fileListFailure != ""))
             {
-                UpdateStatusForm updateStatusForm = new UpdateStatusForm(str1, str2, str3, str4);
+                UpdateStatusForm updateStatusForm = new UpdateStatusForm(destFolderNot, destFolderFailure, fileListNot, fileListFailure);
                 updateStatusForm.Show();
             }
             else

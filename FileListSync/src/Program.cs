@@ -27,38 +27,38 @@ namespace FileListSync
             }
             else if (args.Length == 1)
             {
-                //1つだけならそれは更新先フォルダパス
+                //1つだけならそれは更新設定ファイルパス
                 Application.Run(new MainForm(args[0]));
             }
             else
             {
-                //1つ目は更新先フォルダパス
+                //1つ目は更新設定ファイルパス
 
-                string destDifferentCompleteFileRelativePathName = args[0];
+                string updateFilePath = args[0];
 
                 // Settings are loaded before the update runs. If the settings file is missing, the
                 // defaults stay in effect.
                 Settings.Load();
 
-                UpdateFile updateFile = UpdateFile.Load(destDifferentCompleteFileRelativePathName);
+                UpdateFile updateFile = UpdateFile.Load(updateFilePath);
 
                 // An empty path means that report is skipped. An argument left out therefore
                 // writes nothing.
-                string failureFileListFile = "";
-                string updateFailureFileListFile = "";
+                string destNotExistFileListFile = "";
+                string destFailureFileListFile = "";
                 string updateNotExistFileListFile = "";
-                string updateFailureFileListFile2 = "";
-                string updatedFileInfoList = "";
+                string updateFailureFileListFile = "";
+                string updatedFileInfoListFile = "";
 
 
                 // This branch needs at least two arguments, so this test always passes.
                 if (args.Length > 1)
                 {
-                    failureFileListFile = args[1];
+                    destNotExistFileListFile = args[1];
                 }
                 if (args.Length > 2)
                 {
-                    updateFailureFileListFile = args[2];
+                    destFailureFileListFile = args[2];
                 }
                 if (args.Length > 3)
                 {
@@ -66,7 +66,7 @@ namespace FileListSync
                 }
                 if (args.Length > 4)
                 {
-                    updateFailureFileListFile2 = args[4];
+                    updateFailureFileListFile = args[4];
                 }
                 if (args.Length > 5)
                 {
@@ -82,7 +82,7 @@ namespace FileListSync
                 // Arguments after the seventh are ignored.
                 if (args.Length > 6)
                 {
-                    updatedFileInfoList = args[6];
+                    updatedFileInfoListFile = args[6];
                 }
 
 
@@ -107,14 +107,14 @@ namespace FileListSync
                 string updatedFileInfoListStr = updateFile.GetUpdatedFileInfoList();
 
                 //存在しないファイルリスト
-                if (failureFileListFile != "")
+                if (destNotExistFileListFile != "")
                 {
-                    FileUtility.WriteFile(failureFileListFile, destNotExistFileStr);
+                    FileUtility.WriteFile(destNotExistFileListFile, destNotExistFileStr);
                 }
                 //存在するが名前が違う等でコピー失敗したファイルリスト
-                if (updateFailureFileListFile != "")
+                if (destFailureFileListFile != "")
                 {
-                    FileUtility.WriteFile(updateFailureFileListFile, destFailureFileStr);
+                    FileUtility.WriteFile(destFailureFileListFile, destFailureFileStr);
                 }
 
                 //これから更新するべきファイルのうち存在しないファイルリスト
@@ -123,15 +123,15 @@ namespace FileListSync
                     FileUtility.WriteFile(updateNotExistFileListFile, updateNotExistFileListFileStr);
                 }
                 //これから更新するべきファイルのうち存在するが名前が違う等でコピー失敗したファイルリスト
-                if (updateFailureFileListFile2 != "")
+                if (updateFailureFileListFile != "")
                 {
-                    FileUtility.WriteFile(updateFailureFileListFile2, updateFailureFileListFileStr);
+                    FileUtility.WriteFile(updateFailureFileListFile, updateFailureFileListFileStr);
                 }
 
                 //UpdateSyncで更新したファイルのリストを作成する
-                if (updatedFileInfoList != "")
+                if (updatedFileInfoListFile != "")
                 {
-                    FileUtility.WriteFile(updatedFileInfoList, updatedFileInfoListStr);
+                    FileUtility.WriteFile(updatedFileInfoListFile, updatedFileInfoListStr);
                 }
             }
         }
