@@ -632,11 +632,11 @@ namespace FileListSync
         /// <returns>更新先フォルダが作れない場合False</returns>
         public bool CreateUpdateDestFolder()
         {
-            foreach (List<string> fileList in UpdateFolderList)
+            foreach (List<string> updateFolder in UpdateFolderList)
             {
                 // Index 1 of each pair is the destination. Environment variables are expanded
                 // before any check, so an unset variable stays in the path as written.
-                string updateDestFolderName = Environment.ExpandEnvironmentVariables(fileList[1]);
+                string updateDestFolderName = Environment.ExpandEnvironmentVariables(updateFolder[1]);
                 if (updateDestFolderName != "")
                 {
                     try
@@ -1201,13 +1201,13 @@ namespace FileListSync
             InitializeUpdatedFileInfoList();
 
             // 更新対象のフォルダ(更新元と更新先)について
-            foreach (List<string> fileList in UpdateFolderList)
+            foreach (List<string> updateFolder in UpdateFolderList)
             {
                 // 更新元
-                string updateSourceFolderName = Environment.ExpandEnvironmentVariables(fileList[0]);
+                string updateSourceFolderName = Environment.ExpandEnvironmentVariables(updateFolder[0]);
                 // 更新先
                 string updateDestFolderName =
-                    Environment.ExpandEnvironmentVariables(fileList[1]);
+                    Environment.ExpandEnvironmentVariables(updateFolder[1]);
                 // Pairs with an empty or missing source or destination are skipped silently and
                 // leave no status in the merged results.
                 if (updateSourceFolderName == "" || updateDestFolderName == "")
@@ -1340,12 +1340,12 @@ namespace FileListSync
 
             if (DeleteOldFile)
             {
-                foreach (List<string> fileList in UpdateFolderList)
+                foreach (List<string> updateFolder in UpdateFolderList)
                 {
                     // Only index 1, the destination, is used here. Each entry of UpdateFolderList
                     // must hold at least two strings. As in UpdateNormal, a blank or missing
                     // destination is skipped.
-                    string updateDestFolderName = Environment.ExpandEnvironmentVariables(fileList[1]);
+                    string updateDestFolderName = Environment.ExpandEnvironmentVariables(updateFolder[1]);
                     if (updateDestFolderName != "" && Directory.Exists(updateDestFolderName))
                     {
                         DeleteOldFileFromFolder(updateDestFolderName);
@@ -1385,10 +1385,10 @@ namespace FileListSync
                     if (int.TryParse(sr.ReadLine(), out fileCount))
                     {
                         bool exist = false;
-                        foreach (List<string> fileList in UpdateFolderList)
+                        foreach (List<string> updateFolder in UpdateFolderList)
                         {
-                            string updateSourceFolderName = Environment.ExpandEnvironmentVariables(fileList[0]);
-                            string updateDestFolderName = Environment.ExpandEnvironmentVariables(fileList[1]);
+                            string updateSourceFolderName = Environment.ExpandEnvironmentVariables(updateFolder[0]);
+                            string updateDestFolderName = Environment.ExpandEnvironmentVariables(updateFolder[1]);
 
                             // This is a case-insensitive prefix test, so a record matches the
                             // first pair whose source folder starts its path, including subfolders
@@ -1516,7 +1516,7 @@ namespace FileListSync
             InitializeList();
             // 環境変数を展開した更新元フォルダと更新先フォルダのリストを先に作る
             // As in UpdateNormal, pairs with a blank or missing destination are left out.
-            List<List<string>> updateDestFolders =
+            List<List<string>> expandedUpdateFolderList =
                 UpdateFolderList.Select(
                     list => list.Select(Environment.ExpandEnvironmentVariables).ToList())
                 .Where(list => list[1] != "" && Directory.Exists(list[1])).ToList();
@@ -1525,9 +1525,9 @@ namespace FileListSync
             // before any copy, so files copied in this run are never removed by their age.
             if (DeleteOldFile)
             {
-                foreach (List<string> fileList in updateDestFolders)
+                foreach (List<string> updateFolder in expandedUpdateFolderList)
                 {
-                    string updateDestFolderName = fileList[1];
+                    string updateDestFolderName = updateFolder[1];
                     DeleteOldFileFromFolder(updateDestFolderName);
                 }
             }
@@ -1570,10 +1570,10 @@ namespace FileListSync
                 if (libExtendedIndex.OnFileNameExtendedIndexes.TryGetValue(fileName,
                         out ExtendedIndex extendedIndex))
                 {
-                    foreach (List<string> fileList in updateDestFolders)
+                    foreach (List<string> updateFolder in expandedUpdateFolderList)
                     {
-                        string updateSourceFolderName = fileList[0];
-                        string destPath = fileList[1];
+                        string updateSourceFolderName = updateFolder[0];
+                        string destPath = updateFolder[1];
 
                         // Only pairs whose expanded source folder is a case-insensitive prefix of
                         // the indexed path receive the file. Several pairs can match, and each of
