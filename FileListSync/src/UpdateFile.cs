@@ -29,7 +29,7 @@ namespace FileListSync
         public static readonly string FILE_DESCRIPTION = "更新設定ファイル";
 
         // タイムスタンプ比較時の許容誤差（10,000,000 ticks = 1秒）
-        private const long DefaultToleranceTicks = 10000000;
+        private const long DefaultToleranceTicks = TimeSpan.TicksPerSecond;
 
         /// <summary>ファイルリストから作った更新対象のファイル名のリスト</summary>
         // キー:拡張子付きのファイル名。値:ファイルリストのファイル名
@@ -1786,7 +1786,7 @@ namespace FileListSync
         public static bool IsLaterWithTolerance(DateTime dateTime, DateTime baseDateTime, long toleranceTicks = DefaultToleranceTicks)
         {
             // 変更日時 - 基準日時 の差が誤差以上か
-            return (dateTime.Ticks - baseDateTime.Ticks) >= DefaultToleranceTicks;
+            return (dateTime.Ticks - baseDateTime.Ticks) >= toleranceTicks;
         }
         /// <summary>日時が基準日時より許容誤差以上まえかどうか確認する</summary>
         /// <param name="dateTime">比較する日時</param>
@@ -1794,7 +1794,7 @@ namespace FileListSync
         public static bool IsEarlierWithTolerance(DateTime dateTime, DateTime baseDateTime, long toleranceTicks = DefaultToleranceTicks)
         {
             // 基準日時 - 最終更新日時 の差が誤差以上か
-            return (baseDateTime.Ticks - dateTime.Ticks) >= DefaultToleranceTicks;
+            return (baseDateTime.Ticks - dateTime.Ticks) >= toleranceTicks;
         }
     }
 }
