@@ -14,7 +14,7 @@ namespace FileListSync
     {
         private const string SYSTEM_LOG_FILE_NAME = "SystemLog.txt";
 
-        [DllImport("mpr.dll", CharSet = System.Runtime.InteropServices.CharSet.Auto, SetLastError = true)]
+        [DllImport("mpr.dll", CharSet = CharSet.Auto, SetLastError = true)]
         private extern static int WNetGetConnection([MarshalAs(UnmanagedType.LPTStr)] string localPath, [MarshalAs(UnmanagedType.LPTStr)] string remotePath, ref int length);
         ///<summary>ネットワークドライブのUNCPathを取得する</summary>
         public static string GetUNCPath(string path)

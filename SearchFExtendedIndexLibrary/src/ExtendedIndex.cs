@@ -396,14 +396,14 @@ namespace SearchFExtendedIndexLibrary
 
             // A file is checked first. A path that is neither a file nor a folder is ignored
             // silently.
-            FileInfo fileInfo = new System.IO.FileInfo(path);
+            FileInfo fileInfo = new FileInfo(path);
             if (fileInfo.Exists)
             {
                 ExtendedIndexes[path] = new ExtendedIndex { UpdateTime = fileInfo.LastWriteTime, IsDirectory = false };
                 return;
             }
 
-            DirectoryInfo directoryInfo = new System.IO.DirectoryInfo(path);
+            DirectoryInfo directoryInfo = new DirectoryInfo(path);
             if (directoryInfo.Exists)
             {
                 ExtendedIndexes[path] = new ExtendedIndex { UpdateTime = directoryInfo.LastWriteTime, IsDirectory = true };
@@ -456,10 +456,10 @@ namespace SearchFExtendedIndexLibrary
         /// <param name="jsonFile"></param>
         public void SaveJson(string jsonFile)
         {
-            string temp = JsonConvert.SerializeObject(this, Formatting.Indented);
+            string jsonObject = JsonConvert.SerializeObject(this, Formatting.Indented);
             // This is plain indented text with no compression. The load methods expect gzip, so
             // this output cannot be loaded back with them.
-            File.WriteAllText(jsonFile, temp, new UTF8Encoding(false));
+            File.WriteAllText(jsonFile, jsonObject, new UTF8Encoding(false));
         }
     }
 
