@@ -1346,7 +1346,7 @@ namespace FileListSync
                     // must hold at least two strings. As in UpdateNormal, a blank or missing
                     // destination is skipped.
                     string updateDestFolderName = Environment.ExpandEnvironmentVariables(updateFolder[1]);
-                    if (updateDestFolderName != "" && Directory.Exists(updateDestFolderName))
+                    if (Directory.Exists(updateDestFolderName))
                     {
                         DeleteOldFileFromFolder(updateDestFolderName);
                     }
@@ -1519,7 +1519,7 @@ namespace FileListSync
             List<List<string>> expandedUpdateFolderList =
                 UpdateFolderList.Select(
                     list => list.Select(Environment.ExpandEnvironmentVariables).ToList())
-                .Where(list => list[1] != "" && Directory.Exists(list[1])).ToList();
+                .Where(list => Directory.Exists(list[1])).ToList();
 
             // Old-file deletion here covers only the top level of each destination folder. It runs
             // before any copy, so files copied in this run are never removed by their age.
